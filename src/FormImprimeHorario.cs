@@ -200,17 +200,11 @@ namespace ImprimeHorario
         /// </summary>
         private string obtenDesc_IdiMod(string id_idioma_materia, string id_modalidad_clases)
         {
-            string idioma = "";
-            idioma = id_idioma_materia == "2" ? " (ING)" :
-                     id_idioma_materia == "3" ? " (IDI)" : "";
-
-            string modalidad = "";
-
-            modalidad = modalidad + (id_modalidad_clases == "2" ? " (DIS)" :
-                                    id_modalidad_clases == "3" ? " (HIB)" : "");
-
-            string idioma_modalidad = idioma + modalidad;
-            return idioma_modalidad;
+            string idioma = id_idioma_materia == "2" ? " (ING)" :
+                            id_idioma_materia == "3" ? " (IDI)" : "";
+            string modalidad = id_modalidad_clases == "2" ? " (DIS)" :
+                               id_modalidad_clases == "3" ? " (HIB)" : "";
+            return idioma + modalidad;
         }
 
         private struct HoraClase
